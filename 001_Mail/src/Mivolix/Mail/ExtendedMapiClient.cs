@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
 namespace Mivolix.Mail
@@ -54,12 +55,35 @@ namespace Mivolix.Mail
             return profiels;
         }
 
+        /// <summary>
+        /// Shows the MAPI address book.
+        /// </summary>
         public static void OpenAddrBook()
         {
+            int newRecipCount;
+            IntPtr newRecips;
+            int error = Module1.MAPIAddress(IntPtr.Zero, IntPtr.Zero, null, 0, null, 0, IntPtr.Zero,
+                Module1.MAPI_LOGON_UI, 0, out newRecipCount, out newRecips);
+            if (newRecips != IntPtr.Zero)
+            {
+                Module1.MAPIFreeBuffer(newRecips);
+            }
+            Module1.ThrowOnError("MAPIAddress", error);
         }
 
         private IntPtr m_lpMAPISession;
 
+        /// <summary>
+        /// Releases the MAPI session object, if one is held.
+        /// </summary>
+        private void ReleaseSession()
+        {
+            if (m_lpMAPISession != IntPtr.Zero)
+            {
+                Marshal.Release(m_lpMAPISession);
+                m_lpMAPISession = IntPtr.Zero;
+            }
+        }
 
         /// <summary>
         /// Clean up the .NET IDisposable interface.
