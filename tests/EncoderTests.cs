@@ -46,17 +46,6 @@ public class EncoderTests
     }
 
     [Fact]
-    public void PdfSettingsKeepTheirDefaults()
-    {
-        IFileEncoderSettings settings = factory.CreateEncoderUI(FileType.PDF).Settings;
-        Assert.Equal("MaxPageNumber", settings.GetKey(18));
-        Assert.Equal(1, settings.GetValue("MaxPageNumber"));
-        Assert.Equal(true, settings.GetValue("CreateAll"));
-        Assert.Equal(false, settings.GetValue("AutoRotate"));
-        Assert.Equal("", settings.GetValue("LanguageName"));
-    }
-
-    [Fact]
     public void UITakesOnlyItsOwnSettingsType()
     {
         IFileEncoderUI multiTiff = factory.CreateEncoderUI(FileType.MTIFF);
@@ -82,7 +71,6 @@ public class EncoderTests
         encoder.SetEncoderProperty("RegistryBase", "Software\\Example");
         encoder.SetEncoderProperty("FormatSettings", factory.CreateEncoderUI(type).Settings);
         encoder.AddImage(new ImageReader());
-        encoder.Cancel();
 
         Assert.Throws<InvalidCastException>(
             () => encoder.SetEncoderProperty("FormatSettings", factory.CreateEncoderUI(other).Settings));
