@@ -105,7 +105,7 @@ internal static class Module1
         }
         finally
         {
-            FreeArray(msg.lpOriginator, typeof(MapiRecipDesc), msg.lpOriginator == IntPtr.Zero ? 0 : 1);
+            FreeArray(msg.lpOriginator, typeof(MapiRecipDesc), 1);
             FreeArray(msg.lpRecips, typeof(MapiRecipDesc), recips.Length);
             FreeArray(msg.lpFiles, typeof(MapiFileDesc), files.Length);
         }
