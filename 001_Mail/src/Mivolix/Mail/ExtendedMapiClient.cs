@@ -12,20 +12,19 @@ namespace Mivolix.Mail
         /// <summary>
         /// Enumerates profile names.
         /// </summary>
-        /// <returns>profiel names.</returns>
+        /// <returns>profile names.</returns>
         public static string[] EnumProfileNames()
         {
-            RegistryKey nRegKey = null;
+            RegistryKey profilesKey = null;
 
-            ArgumentException ArgEx = null;
             // Each subkey name under this per-user key is returned as one profile name.
-            string regString1 = "Software\\Microsoft\\Windows NT\\CurrentVersion\\Windows Messaging Subsystem\\Profiles";
-            string[] profiels;
+            string profilesKeyPath = "Software\\Microsoft\\Windows NT\\CurrentVersion\\Windows Messaging Subsystem\\Profiles";
+            string[] profileNames;
 
             try
             {
-                nRegKey = Registry.CurrentUser.OpenSubKey(regString1);
-                if (nRegKey == null)
+                profilesKey = Registry.CurrentUser.OpenSubKey(profilesKeyPath);
+                if (profilesKey == null)
                 {
                     // A missing key means no profiles can be listed, so this throws rather than
                     // returning an empty array.
@@ -34,25 +33,24 @@ namespace Mivolix.Mail
                 else
                 {
                     // An existing key with no subkeys gives an empty array.
-                    profiels = nRegKey.GetSubKeyNames();
+                    profileNames = profilesKey.GetSubKeyNames();
                 }
             }
-            catch (ArgumentException ArgEx2)
+            catch (ArgumentException ex)
             {
                 // An ArgumentException from the registry is rethrown as NotSupportedException,
                 // with the original as its inner exception.
-                ArgEx = ArgEx2;
-                throw new NotSupportedException("Cannot enumerates profiles", ArgEx);
+                throw new NotSupportedException("Cannot enumerates profiles", ex);
             }
             finally
             {
-                if (nRegKey != null)
+                if (profilesKey != null)
                 {
                     // The key is closed on every path, including after the throws above.
-                    nRegKey.Close();
+                    profilesKey.Close();
                 }
             }
-            return profiels;
+            return profileNames;
         }
 
         /// <summary>
