@@ -101,12 +101,12 @@ namespace Mivolix.Mail
         /// <summary>
         /// Add of the message attachments.
         /// </summary>
-        /// <param name="recipient">A attachment of e-mail message.</param>
-        public void AddAttachment(string recipient)
+        /// <param name="attachment">A attachment of e-mail message.</param>
+        public void AddAttachment(string attachment)
         {
-            // The parameter holds an attachment path despite its name; it is stored as given, with
-            // no null or existence check, and duplicates are kept.
-            attachments.Add(recipient);
+            // The attachment path is stored as given, with no null or existence check, and
+            // duplicates are kept.
+            attachments.Add(attachment);
         }
 
         /// <summary>
