@@ -131,8 +131,7 @@ namespace EncoderImplementations {
                 // 各 Encodder, UI は、すべて同じ値を受け取る想定。
                 // ベース値のみが欲しいため、実値しか受け付けないよう object ではなく
                 // 正しい型にキャストする。
-                string bs = (string)value;
-                m_registryBase = bs;
+                m_registryBase = (string)value;
             }
             if( "FormatSettings" == key ) {
                 // オプション情報を受け取って、保存しておく
@@ -198,9 +197,8 @@ namespace EncoderImplementations {
                 // 各 Encodder, UI は、すべて同じ値を受け取る想定。
                 // ベース値のみが欲しいため、実値しか受け付けないよう object ではなく
                 // 正しい型にキャストする。
-                string bs = (string)value;
                 // Writes the same field that SetRegistryBase sets; whichever is called last wins.
-                m_registryBase = bs;
+                m_registryBase = (string)value;
             }
             if( "FormatSettings" == key ) {
                 // オプション情報を受け取って、保存しておく
@@ -259,8 +257,7 @@ namespace EncoderImplementations {
                 // 各 Encodder, UI は、すべて同じ値を受け取る想定。
                 // ベース値のみが欲しいため、実値しか受け付けないよう object ではなく
                 // 正しい型にキャストする。
-                string bs = (string)value;
-                m_registryBase = bs;
+                m_registryBase = (string)value;
             }
             if( "FormatSettings" == key ) {
                 // オプション情報を受け取って、保存しておく
@@ -314,8 +311,7 @@ namespace EncoderImplementations {
                 // 各 Encodder, UI は、すべて同じ値を受け取る想定。
                 // ベース値のみが欲しいため、実値しか受け付けないよう object ではなく
                 // 正しい型にキャストする。
-                string bs = (string)value;
-                m_registryBase = bs;
+                m_registryBase = (string)value;
             }
             if( "FormatSettings" == key ) {
                 // オプション情報を受け取って、保存しておく
@@ -372,8 +368,7 @@ namespace EncoderImplementations {
                 // 各 Encodder, UI は、すべて同じ値を受け取る想定。
                 // ベース値のみが欲しいため、実値しか受け付けないよう object ではなく
                 // 正しい型にキャストする。
-                string bs = (string)value;
-                m_registryBase = bs;
+                m_registryBase = (string)value;
             }
         }
 
@@ -405,12 +400,11 @@ namespace EncoderImplementations {
                 return settings;
             }
             set {
-                Type encSettingType = typeof(PDFEncoderSettings);
                 // The exact-type check drops null and subclasses without an error, so the previous
                 // settings object is kept. No copy is made; the stored object is the caller's
                 // instance.
-                if( value != null && value.GetType() == encSettingType ) {
-                    settings = (PDFEncoderSettings)(IFileEncoderSettings)value;
+                if( value != null && value.GetType() == typeof(PDFEncoderSettings) ) {
+                    settings = (PDFEncoderSettings)value;
                 }
             }
         }
@@ -441,9 +435,8 @@ namespace EncoderImplementations {
                 return settings;
             }
             set {
-                Type encSettingType = typeof(JpegEncoderSettings);
-                if( value != null && value.GetType() == encSettingType ) {
-                    settings = (JpegEncoderSettings)(IFileEncoderSettings)value;
+                if( value != null && value.GetType() == typeof(JpegEncoderSettings) ) {
+                    settings = (JpegEncoderSettings)value;
                 }
             }
         }
@@ -477,11 +470,10 @@ namespace EncoderImplementations {
                 return settings;
             }
             set {
-                Type encSettingType = typeof(TIFFEncoderSettings);
                 // The exact type must match, not just the interface; a JpegEncoderSettings passed
                 // here is ignored.
-                if( value != null && value.GetType() == encSettingType ) {
-                    settings = (TIFFEncoderSettings)(IFileEncoderSettings)value;
+                if( value != null && value.GetType() == typeof(TIFFEncoderSettings) ) {
+                    settings = (TIFFEncoderSettings)value;
                 }
             }
         }
@@ -516,9 +508,8 @@ namespace EncoderImplementations {
             set {
                 // Multi-page TIFF reuses the single-page TIFF settings type, so both UIs accept
                 // the same objects.
-                Type encSettingType = typeof(TIFFEncoderSettings);
-                if( value != null && value.GetType() == encSettingType ) {
-                    settings = (TIFFEncoderSettings)(IFileEncoderSettings)value;
+                if( value != null && value.GetType() == typeof(TIFFEncoderSettings) ) {
+                    settings = (TIFFEncoderSettings)value;
                 }
             }
         }
