@@ -60,13 +60,13 @@ namespace Mivolix.Mail
         {
             int newRecipCount;
             IntPtr newRecips;
-            int error = Module1.MAPIAddress(IntPtr.Zero, IntPtr.Zero, null, 0, null, 0, IntPtr.Zero,
-                Module1.MAPI_LOGON_UI, 0, out newRecipCount, out newRecips);
+            int error = SimpleMapi.MAPIAddress(IntPtr.Zero, IntPtr.Zero, null, 0, null, 0, IntPtr.Zero,
+                SimpleMapi.MAPI_LOGON_UI, 0, out newRecipCount, out newRecips);
             if (newRecips != IntPtr.Zero)
             {
-                Module1.MAPIFreeBuffer(newRecips);
+                SimpleMapi.MAPIFreeBuffer(newRecips);
             }
-            Module1.ThrowOnError("MAPIAddress", error);
+            SimpleMapi.ThrowOnError("MAPIAddress", error);
         }
 
         private IntPtr m_lpMAPISession;

@@ -21,7 +21,7 @@ namespace Mivolix.Mail
         {
             // The current ShowDialog value is read at each call, so changing it affects later
             // sends without creating a new client.
-            Module1.SimpleMapiSendMail(message, showDialog);
+            SimpleMapi.SimpleMapiSendMail(message, showDialog);
         }
         /// <summary>
         /// Gets or sets a value indicating whether to showed the send mail dialog.

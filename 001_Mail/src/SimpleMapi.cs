@@ -6,7 +6,7 @@ using Mivolix.Mail;
 /// <summary>
 /// Sends mail through Simple MAPI (MAPI32.DLL of the mail client).
 /// </summary>
-internal static class Module1
+internal static class SimpleMapi
 {
     private const int SUCCESS_SUCCESS = 0;
     internal const int MAPI_LOGON_UI = 0x00000001;
