@@ -5,4 +5,4 @@ using System.Runtime.InteropServices;
 /// </summary>
 /// <param name="message">The message.</param>
 /// <param name="showDialog">true to show the send mail dialog.</param>
-internal delegate void DelegateFunction(Mivolix.Mail.MapiMailMessage message, [MarshalAs(UnmanagedType.U1)] bool showDialog);
+internal delegate void SendMailCallback(Mivolix.Mail.MapiMailMessage message, [MarshalAs(UnmanagedType.U1)] bool showDialog);
